@@ -1,0 +1,8 @@
+using UnityEngine;
+
+[System.Serializable]
+public class GunJS : MonoBehaviour
+{
+    public static int bulletCount;
+    public static int bulletCapacity;
+}
