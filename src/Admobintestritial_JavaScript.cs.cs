@@ -13,7 +13,7 @@ public class AdmobIntestritial_JavaScript : MonoBehaviour {
     public string TestDeviceID = "YOUR_AD_UNIT_ID";
 
     public bool ShowInterstitialOnLoad;
-    bool created;
+    static bool created;
 
      void Awake() {
         if (!created) {
@@ -23,6 +23,19 @@ public class AdmobIntestritial_JavaScript : MonoBehaviour {
         }
         else
             Destroy(gameObject);
+    }
+
+    /// <summary>
+    /// GameController raises the PlayerPrefs flags Pause, GameOver and LevelClear; each raised flag shows
+    /// the interstitial once and is cleared.
+    /// </summary>
+    void Update() {
+        foreach (string flag in new[] { "Pause", "GameOver", "LevelClear" }) {
+            if (PlayerPrefs.GetInt(flag) == 1) {
+                PlayerPrefs.SetInt(flag, 0);
+                showInterstitial();
+            }
+        }
     }
 
     public void initializeInterstitial() {

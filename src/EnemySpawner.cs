@@ -44,7 +44,7 @@ public class EnemySpawner : MonoBehaviour
         }
         
         if (enemyIns2 == null)
-            enemyIns2 = (GameObject) GameObject.Instantiate(enemy2, GameObject.Find("et2").transform.position, Quaternion.identity);
+            enemyIns2 = (GameObject) GameObject.Instantiate(enemy2, GameObject.Find("e2").transform.position, Quaternion.identity);
         
         if (enemyIns3 == null)
             enemyIns3 = (GameObject) GameObject.Instantiate(enemy3, GameObject.Find("e3").transform.position, Quaternion.identity);

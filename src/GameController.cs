@@ -104,6 +104,7 @@ using System.Collections.Generic;
 		// written before the first Update.
 		PlayerPrefs.SetInt("PScore",Score);
 		PlayerPrefs.SetFloat("pHealth",playerHealth);
+		BestScore = PlayerPrefs.GetInt("BestScore");
      
 	 currentHealth = 1000;
 	 btnHealthWidth = (int)(Screen.height * 2.3f);
@@ -158,7 +159,7 @@ using System.Collections.Generic;
 				Disable_Control.SetActive(true);
 				Time.timeScale = 1f;
 				
-				scoreboolean = false;
+				scoreboolean = true;
 				GetComponent<AudioSource>().enabled = true;
 			}
 		}
