@@ -10,8 +10,8 @@ namespace UnityEngine
 {
     public static class Application
     {
-        public static string[] levels = { };
-        public static Action<int> buildScene = level => { };
+        public static string[] levels;
+        public static Action<int> buildScene;
         public static int loadedLevel;
         public static string loadedLevelName;
         static bool inFrame;
