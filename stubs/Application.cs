@@ -94,7 +94,6 @@ namespace UnityEngine
 
         public static string path
         {
-            get => file;
             set { file = value; prefs = null; }
         }
 
