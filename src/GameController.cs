@@ -109,8 +109,8 @@ using System.Collections.Generic;
 	 currentHealth = 1000;
 	 btnHealthWidth = (int)(Screen.height * 2.3f);
 	 btnHealthHeight = (int)(Screen.height * 0.14f);
-	 btnHealthX = (int)((float)Screen.width * ((float)0));
-	 btnHealthY = (int)((float)Screen.height * ((float)0));
+	 btnHealthX = (int)(Screen.width * 0f);
+	 btnHealthY = (int)(Screen.height * 0f);
 		missionCompleted = false;
 	}
     
@@ -203,9 +203,9 @@ using System.Collections.Generic;
 		
 		// The x offset follows Time.smoothDeltaTime. Screen.width/6 is integer division. With a
 		// zero delta and width 1280, x = 213*3 = 639.
-		GUI.DrawTexture (new Rect(Screen.width / 6*Mathf.Lerp(3f, (float)(-Screen.width/2), Time.smoothDeltaTime)
+		GUI.DrawTexture (new Rect(Screen.width / 6*Mathf.Lerp(3f, -Screen.width/2, Time.smoothDeltaTime)
 		                          , Screen.height * 0.12f, Screen.width * 0.7f, Screen.height * 0.9f), levelCleared);
-		if( GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height*0.4f,
+		if( GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height*0.4f,
 		                         Screen.width*0.3f, Screen.height*0.15f),"", guiSkin.customStyles[26]) )
 		{
 			PlayerPrefs.SetInt("MissionCompleted1",0);
@@ -218,7 +218,7 @@ using System.Collections.Generic;
         	Application.LoadLevel(2);
 		
 		}
-		if (GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height * 0.57f,
+		if (GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height * 0.57f,
 		                         Screen.width * 0.3f, Screen.height * 0.15f), "", guiSkin.customStyles[12])) {
 			Time.timeScale = 1f;
 			completed_bool = false;
@@ -232,7 +232,7 @@ using System.Collections.Generic;
 			Application.LoadLevel (Application.loadedLevel);
 			Disable_Control.SetActive(true);
 		}
-		if (GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height / 1.37f,
+		if (GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height / 1.37f,
 		                         Screen.width * 0.3f, Screen.height * 0.15f), "", guiSkin.customStyles[14])) {
 			Time.timeScale = 1f;
 			GetComponent<AudioSource>().enabled = true;
@@ -257,9 +257,9 @@ using System.Collections.Generic;
 				Time.timeScale =0;
 			Debug.Log("The level2 is completed in gamecontroller");
 			
-			GUI.DrawTexture (new Rect(Screen.width / 6*Mathf.Lerp(3f, (float)(-Screen.width/2), Time.smoothDeltaTime)
+			GUI.DrawTexture (new Rect(Screen.width / 6*Mathf.Lerp(3f, -Screen.width/2, Time.smoothDeltaTime)
 			                          , Screen.height * 0.12f, Screen.width * 0.7f, Screen.height * 0.9f), levelCleared);
-			if( GUI.Button (new Rect( Screen.width /7*Mathf.Lerp(3.4f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height*0.4f,
+			if( GUI.Button (new Rect( Screen.width /7*Mathf.Lerp(3.4f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height*0.4f,
 			                         Screen.width * 0.35f, Screen.height * 0.14f),"", guiSkin.customStyles[26]) )
 			{
 				PlayerPrefs.SetInt("MissionCompleted1",0);
@@ -271,7 +271,7 @@ using System.Collections.Generic;
 				Application.LoadLevel(3);
 				
 			}
-			if (GUI.Button (new Rect( Screen.width /7*Mathf.Lerp(3.4f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height * 0.57f,
+			if (GUI.Button (new Rect( Screen.width /7*Mathf.Lerp(3.4f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height * 0.57f,
 			                         Screen.width * 0.35f, Screen.height * 0.14f), "", guiSkin.customStyles[12])) {
 				Time.timeScale = 1f;
 				GetComponent<AudioSource>().enabled = true;
@@ -284,7 +284,7 @@ using System.Collections.Generic;
 				Disable_Control.SetActive(true);
 				
 			}
-			if (GUI.Button (new Rect( Screen.width /7*Mathf.Lerp(3.4f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height / 1.37f,
+			if (GUI.Button (new Rect( Screen.width /7*Mathf.Lerp(3.4f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height / 1.37f,
 			                         Screen.width * 0.35f, Screen.height * 0.14f), "", guiSkin.customStyles[14])) {
 				Time.timeScale = 1f;
 				GetComponent<AudioSource>().enabled = true;
@@ -310,9 +310,9 @@ using System.Collections.Generic;
 				Time.timeScale =0;
 			Debug.Log("The level3 is completed in gamecontroller");
 			
-			GUI.DrawTexture (new Rect(Screen.width / 6*Mathf.Lerp(3f, (float)(-Screen.width/2), Time.smoothDeltaTime),
+			GUI.DrawTexture (new Rect(Screen.width / 6*Mathf.Lerp(3f, -Screen.width/2, Time.smoothDeltaTime),
 			                          Screen.height * 0.12f, Screen.width * 0.7f, Screen.height * 0.9f), levelCleared);
-			if( GUI.Button (new Rect( Screen.width /7*Mathf.Lerp(3.4f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height*0.45f,
+			if( GUI.Button (new Rect( Screen.width /7*Mathf.Lerp(3.4f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height*0.45f,
 			                         Screen.width*0.3f, Screen.height*0.18f),"", guiSkin.customStyles[12]) )
 			{
 				
@@ -326,7 +326,7 @@ using System.Collections.Generic;
 				Application.LoadLevel(Application.loadedLevel);
 				Disable_Control.SetActive(true);
 			}
-			if (GUI.Button (new Rect( Screen.width /7*Mathf.Lerp(3.4f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height * 0.65f,
+			if (GUI.Button (new Rect( Screen.width /7*Mathf.Lerp(3.4f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height * 0.65f,
 			                         Screen.width * 0.3f, Screen.height * 0.18f), "", guiSkin.customStyles[14])) {
 				
 				Time.timeScale = 1;
@@ -405,9 +405,9 @@ using System.Collections.Generic;
 		// is up.
 		if (isPause) {
 			Disable_Control.SetActive(false);
-			GUI.DrawTexture (new Rect(Screen.width / 6*Mathf.Lerp(3f, (float)(-Screen.width/2), Time.smoothDeltaTime), Screen.height * 0.12f, Screen.width * 0.7f, Screen.height * 0.9f), pause);
+			GUI.DrawTexture (new Rect(Screen.width / 6*Mathf.Lerp(3f, -Screen.width/2, Time.smoothDeltaTime), Screen.height * 0.12f, Screen.width * 0.7f, Screen.height * 0.9f), pause);
 
-			if (GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height*0.36f,
+			if (GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height*0.36f,
 			                         Screen.width*0.3f, Screen.height*0.15f),"" ,guiSkin.customStyles[13])) 
 			{
                 // A "SoundOn" value of "False" mutes the listener. Any other value restores full
@@ -426,7 +426,7 @@ using System.Collections.Generic;
 				Disable_Control.SetActive(true);
 			}
 			
-			if (GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height * 0.53f,
+			if (GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height * 0.53f,
 			                         Screen.width * 0.3f, Screen.height * 0.15f), "", guiSkin.customStyles[12])) 
 			{
                 if (PlayerPrefs.GetString("SoundOn") == "True")
@@ -451,7 +451,7 @@ using System.Collections.Generic;
             Application.LoadLevel(Application.loadedLevel);
 
 			}
-			if (GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height *0.69f,
+			if (GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height *0.69f,
 			                         Screen.width * 0.3f, Screen.height * 0.15f), "", guiSkin.customStyles[14])) 
 			{
                 if (PlayerPrefs.GetString("SoundOn") == "True")
@@ -495,9 +495,9 @@ using System.Collections.Generic;
 			// the check above freezes time.
 			Invoke("Enabletimescale",3);
 		
-			GUI.DrawTexture (new Rect(Screen.width / 6*Mathf.Lerp(3f, (float)(-Screen.width/2), Time.smoothDeltaTime)
+			GUI.DrawTexture (new Rect(Screen.width / 6*Mathf.Lerp(3f, -Screen.width/2, Time.smoothDeltaTime)
 			                          , Screen.height / 5, Screen.width * 0.7f, Screen.height * 0.7f), gameOver);
-			if( GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height*0.4f,
+			if( GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height*0.4f,
 			                         Screen.width*0.3f, Screen.height*0.15f),"", guiSkin.customStyles[12]) )
 			{
 				Time.timeScale = 1f;
@@ -513,7 +513,7 @@ using System.Collections.Generic;
 				Application.LoadLevel(Application.loadedLevel);
 				Disable_Control.SetActive(true);
 			}
-			if (GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, (float)(-Screen.width/2), Time.smoothDeltaTime ) , Screen.height*0.58f,
+			if (GUI.Button (new Rect( Screen.width /8*Mathf.Lerp(2.8f, -Screen.width/2, Time.smoothDeltaTime ) , Screen.height*0.58f,
 			                         Screen.width*0.3f, Screen.height*0.15f), "", guiSkin.customStyles[14])) {
 				Time.timeScale = 1f;
 				GetComponent<AudioSource>().enabled = true;
