@@ -34,10 +34,9 @@ public class EnemySpawner : MonoBehaviour
     /// </summary>
     public virtual void Update()
     {
-        int number = Random.Range(0, 5);
         if (enemyIns1 == null)
         {
-            Debug.Log(("The enemy instantiate is " + enemyIns1));
+            Debug.Log("The enemy instantiate is " + enemyIns1);
             // Uses the same marker as Start, so this enemy always reappears at its original point
             // with no rotation.
             enemyIns1 = (GameObject) GameObject.Instantiate(enemy1, GameObject.Find("e1").transform.position, Quaternion.identity);

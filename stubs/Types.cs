@@ -29,12 +29,6 @@ namespace UnityEngine
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
     }
 
-    public static class Random
-    {
-        static readonly System.Random random = new System.Random();
-        public static int Range(int min, int max) => random.Next(min, max);
-    }
-
     public class AudioClip : Object
     {
     }
