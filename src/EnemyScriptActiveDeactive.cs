@@ -21,7 +21,7 @@ public class EnemyScriptActiveDeactive : MonoBehaviour
 	{
 		// Distance is checked first; either the player within activationDistance or a death clip
 		// playing hands control to the AI script, otherwise patrol resumes every frame.
-		if ((Vector3.Distance (enemy.position, player.position) < StaticEnemyAI.enemyActivationDistance || animation.IsPlaying ("Daying_on_belt") || animation.IsPlaying ("Daying_on_back") || animation.IsPlaying ("MG_Die_on_back") || animation.IsPlaying ("MG_Die_on_back"))) {
+		if (Vector3.Distance (enemy.position, player.position) < StaticEnemyAI.enemyActivationDistance || animation.IsPlaying ("Daying_on_belt") || animation.IsPlaying ("Daying_on_back") || animation.IsPlaying ("MG_Die_on_back") || animation.IsPlaying ("MG_Die_on_back")) {
 			patrolScript.enabled = false;
 			AIscript.enabled = true;
 		} else {
